@@ -135,10 +135,6 @@ namespace System.Activities
     [TypeConverter(typeof(LiteralConverter))]
     public sealed class InArgument<T> : Argument
     {
-        public InArgument()
-        {
-        }
-
         public InArgument(Activity<T> expression)
         {
             Expression = expression;
