@@ -30,8 +30,7 @@ namespace ActivityLibrary1 {
 
         protected override void Execute(CodeActivityContext context)
         {
-            string t = context.GetValue(Text);
-            Console.WriteLine(t);
+            Console.WriteLine(context.GetValue(Text));
         }
 
     } // end class
